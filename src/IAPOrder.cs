@@ -1,0 +1,4 @@
+public interface IAPOrder
+{
+    void ReceiveResult(int resultCode);
+}
