@@ -38,6 +38,10 @@ public class HeroShopTests : SceneTest
 
         Assert.Contains("\"Viking\"", Run("CanvasHero.SwitchCharacterPreview 5", "show heroName"));
         Assert.Contains("\"Astronaut\"", Run("wait 0.3", "show heroName"));
+
+        shown = Run("CanvasHero.SelectCharacterToShow 0", "show CanvasHero/");
+        Assert.Contains("textGoldBonus: active", shown);
+        Assert.Contains("textPrice: inactive", shown);
     }
 
     [Fact]

@@ -424,6 +424,9 @@ namespace Publish
             buttonUnlock.SetActive(!isAvailable);
             buttonTry.SetActive(!isAvailable);
             buttonSelect.SetActive(currentShowedID != GameplayConstructor.HeroID);
+            textGoldBonus.gameObject.SetActive(true);
+            iconGoldUnlock.SetActive(isAvailable);
+            textPrice.gameObject.SetActive(!isAvailable);
 
             switch (characterID)
             {
