@@ -11,7 +11,7 @@ public class GiftBox : MonoBehaviour
     public void ClosePopupQuitGame()
     {
         isShowing = false;
-        popupQuitGame.gameObject.SetActive(false);
+        popupQuitGame.SetActive(false);
     }
 
     public void OpenUrlOfGameAdvertised()
@@ -23,7 +23,7 @@ public class GiftBox : MonoBehaviour
     private bool isShowing;
     public void OpenPopupQuitGame()
     {
-        popupQuitGame.gameObject.SetActive(true);
+        popupQuitGame.SetActive(true);
     }
     void Update()
     {

@@ -114,7 +114,6 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get; private set; } = true;
-        public GameObject gameObject => this;
         public Transform transform => GetComponent<Transform>() ?? AddComponent<Transform>();
 
         public T GetComponent<T>()

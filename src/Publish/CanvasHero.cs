@@ -258,7 +258,7 @@ namespace Publish
             listVisualCharacterInfo[GameplayConstructor.HeroID].iconSelected.SetActive(false);
             GameplayConstructor.HeroID = currentShowedID;
             listVisualCharacterInfo[GameplayConstructor.HeroID].iconSelected.SetActive(true);
-            buttonSelect.gameObject.SetActive(false);
+            buttonSelect.SetActive(false);
             ShowSelectedMainHero(currentShowedID);
             GameInit.Instance.GameDataManager.SelectedPlayCharacter.HeroID = currentShowedID;
             AnalyticsManager.SendEvent("Select Hero", "On Click", $"Hero {currentShowedID}");
@@ -273,7 +273,7 @@ namespace Publish
             listVisualCharacterInfo[GameplayConstructor.HeroID].iconSelected.SetActive(false);
             GameplayConstructor.HeroID = currentShowedID;
             listVisualCharacterInfo[GameplayConstructor.HeroID].iconSelected.SetActive(true);
-            buttonSelect.gameObject.SetActive(false);
+            buttonSelect.SetActive(false);
             ShowSelectedMainHero(currentShowedID);
             GameInit.Instance.GameDataManager.SelectedPlayCharacter.HeroID = currentShowedID;
             AnalyticsManager.SendEvent("Select Hero", "On Click", $"Hero {charID}");
