@@ -68,7 +68,7 @@ namespace Publish
             }
 
             currentShowedID = GameInit.Instance.GameDataManager.SelectedPlayCharacter.HeroID;
-            ScriptableObjectData.GameplayConstructor.HeroID = currentShowedID;
+            GameplayConstructor.HeroID = currentShowedID;
             ShowSelectedMainHero(currentShowedID);
             SelectCharacterToShow(currentShowedID);
             EventDispatcher.Instance.AddListener<SaleOffItemUnlockedEvent>(Handler);
