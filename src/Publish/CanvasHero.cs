@@ -71,10 +71,10 @@ namespace Publish
             GameplayConstructor.HeroID = currentShowedID;
             ShowSelectedMainHero(currentShowedID);
             SelectCharacterToShow(currentShowedID);
-            EventDispatcher.Instance.AddListener<SaleOffItemUnlockedEvent>(Handler);
+            EventDispatcher.Instance.AddListener<SaleOffItemUnlockedEvent>(SaleOffItemUnlockedCallback);
         }
 
-        void Handler(SaleOffItemUnlockedEvent @event)
+        void SaleOffItemUnlockedCallback(SaleOffItemUnlockedEvent @event)
         {
             UpdateUnlockStatus();
         }
@@ -89,7 +89,7 @@ namespace Publish
 
         private void OnDestroy()
         {
-            EventDispatcher.Instance.RemoveListener<SaleOffItemUnlockedEvent>(Handler);
+            EventDispatcher.Instance.RemoveListener<SaleOffItemUnlockedEvent>(SaleOffItemUnlockedCallback);
         }
 
         public void ShowSelectedMainHero(int selectedPlay)
