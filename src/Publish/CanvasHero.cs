@@ -600,9 +600,9 @@ namespace Publish
             CanvasController.Instance.LoadGameplay();
             for (var i = 0; i < MainCharacterData.ListSkill.Length; i++)
             {
-                var skilllevelcount = listSkillInfo[i].manualSkillData.SkillDataLevel.Length;
-                MainCharacterData.ListSkill[i].Duration = listSkillInfo[i].manualSkillData.SkillDataLevel[skilllevelcount - 1].Duration;
-                MainCharacterData.ListSkill[i].Cooldown = listSkillInfo[i].manualSkillData.SkillDataLevel[skilllevelcount - 1].Cooldown;
+                var skillLevelCount = listSkillInfo[i].manualSkillData.SkillDataLevel.Length;
+                MainCharacterData.ListSkill[i].Duration = listSkillInfo[i].manualSkillData.SkillDataLevel[skillLevelCount - 1].Duration;
+                MainCharacterData.ListSkill[i].Cooldown = listSkillInfo[i].manualSkillData.SkillDataLevel[skillLevelCount - 1].Cooldown;
             }
         }
 
